@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -68,7 +69,8 @@ public static class Program
     {
         var component = target.GetComponents<Component>().FirstOrDefault(c => c.GetType().GetMethod(method, Type.EmptyTypes) != null)
             ?? throw new ArgumentException(target.name + " has no public method " + method + "()");
-        component.GetType().GetMethod(method, Type.EmptyTypes).Invoke(component, null);
+        try { component.GetType().GetMethod(method, Type.EmptyTypes).Invoke(component, null); }
+        catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
     }
 
     static string Show(GameObject target)
