@@ -1,6 +1,5 @@
 // The game's scenes, as Unity would load them: the objects that the scripts find or reference,
-// with their fields set as the inspector would. BackKey comes first on its object, so it sees a
-// popup as open in the frame whose Escape closes it.
+// with their fields set as the inspector would.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -49,9 +48,9 @@ public static class Scenes
     static void Stage()
     {
         var manager = new GameObject("StageManager");
-        Add<BackKey>(manager);
         var back = Add<TitleBackPopUpManager>(manager);
         var hint = Add<HintPopUpManager>(manager);
+        Add<BackKey>(manager);
         Hide(back.gameEndPopUp, back.popUpGuard, hint.hintPopUp, hint.popUpGuard);
         hint.hintBadge.enabled = false;
         hint.menuBadge.enabled = false;

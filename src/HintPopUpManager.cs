@@ -119,8 +119,14 @@ public class HintPopUpManager : MonoBehaviour
 		iTween.ScaleTo(hintPopUp.gameObject, iTween.Hash("x", 0d, "islocal", true, "time", 0.3f, "easetype", iTween.EaseType.easeInBack, "ignoretimescale", true));
 		popUpGuard.gameObject.SetActive(false);
 
-		// The flag is cleared at the start of the close animation, not when it ends.
+		// The shared flag is cleared once this frame's scripts have run, so BackKey still sees the
+		// popup open in the frame whose Escape closes it.
 		openFlag = false;
+		Invoke("PopEndFlag", 0f);
+	}
+
+	void PopEndFlag()
+	{
 		BackKey.popUpOpening = openFlag;
 	}
 

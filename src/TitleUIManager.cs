@@ -75,7 +75,7 @@ public class TitleUIManager : MonoBehaviour
     public void OnTitleLogoBtnClick()
     {
         // タイトルロゴを押したのでスタート！
-        GetComponent<TitleManager>().OnStartAnimation();
+        OnGameStartBtnClick();
 	}
 
 	public void OnGameStartBtnClick()

@@ -167,6 +167,8 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>{
 				Yes.gameObject.SetActive(true);
 				No.gameObject.SetActive(true);
 				Modoru.gameObject.SetActive(false);
+				Yes.onClick.RemoveAllListeners();
+				No.onClick.RemoveAllListeners();
 				Yes.onClick.AddListener ( () => {YesOnClick(err.url); } );
 				No.onClick.AddListener(() => {NoOnClick(); });
 			
@@ -180,6 +182,7 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>{
 			Modoru.gameObject.SetActive(true);
 			Yes.gameObject.SetActive(false);
 			No.gameObject.SetActive(false);
+			Modoru.onClick.RemoveAllListeners();
 			Modoru.onClick.AddListener(() => {ModoruOnClick(); });
 
 		}
