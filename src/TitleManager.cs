@@ -30,11 +30,11 @@ public class TitleManager : MonoBehaviour
 
         // Waits frame by frame, with no timeout, until a user id is loaded. The conversion call
         // needs that id.
-        while(string.IsNullOrEmpty((string)Garvevik.SaveDataManager.user_id))
+        while(string.IsNullOrEmpty(Garvevik.SaveDataManager.user_id))
         {
 			yield return null;
 		}
-        string viewerId = (string)Garvevik.SaveDataManager.user_id;
+        string viewerId = Garvevik.SaveDataManager.user_id;
         OmotePlugin.SendConversion(viewerId);
         OmotePlugin.SendSession();
         // Ads are requested only after an install id exists.

@@ -180,11 +180,11 @@ public class TitleUIManager : MonoBehaviour
     IEnumerator ServerAccess()
     {
         //ユーザーidのロード待ち
-        while (string.IsNullOrEmpty((string)SaveDataManager.user_id))
+        while (string.IsNullOrEmpty(SaveDataManager.user_id))
         {
             yield return null;
         }
-        id = (string)SaveDataManager.user_id;
+        id = SaveDataManager.user_id;
         // The id needs at least 9 characters or Substring throws. "123456789" shows as "ID: 123
         // 456 789", and characters past the ninth are not shown.
         idViewer.text = "ID: " + id.Substring(0, 3) + " " + id.Substring(3, 3) + " " + id.Substring(6, 3);

@@ -37,7 +37,7 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>{
 		DontDestroyOnLoad(this.gameObject);
 		// hasChecked is static, so it outlives scene loads and blocks repeat checks until a pause
 		// clears it.
-		if ((!hasChecked)) {
+		if (!hasChecked) {
 			Connecting= true;
 			Init();
 		}
@@ -93,7 +93,7 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>{
 		Garvevik.Debug.Log("OnStatusCheck ...");
 		if (jsonList != null && jsonList["result_code"].ToString().Equals("0"))
 		{
-			Garvevik.Debug.Log("uid=" + (string)Garvevik.SaveDataManager.user_id);
+			Garvevik.Debug.Log("uid=" + Garvevik.SaveDataManager.user_id);
 			maintenanceCanvas.gameObject.SetActive(false);
 		}
 		else
