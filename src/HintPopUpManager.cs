@@ -14,14 +14,14 @@ public class HintPopUpManager : MonoBehaviour
     public Button closeBtn;
 
     public Text stageNo;
-	public Text[] label = new Text[3];
-	public Text[] description = new Text[3];
-	public Text[] playNum = new Text[3];
-    public Image[] blind = new Image[3];
+	public Text[] label = new Text[HINT_NUM];
+	public Text[] description = new Text[HINT_NUM];
+	public Text[] playNum = new Text[HINT_NUM];
+    public Image[] blind = new Image[HINT_NUM];
 	public Image hintBadge;
 	public Image menuBadge;
 
-    public int[] playNumCondition = new int[3];
+    public int[] playNumCondition = new int[HINT_NUM];
 	
 	private bool openFlag;
     private int pageNum = 1;
@@ -114,7 +114,7 @@ public class HintPopUpManager : MonoBehaviour
 
     void Terminate()
     {
-        SingletonMonoBehaviour<SampleSoundManager>.Instance.PlaySE(21);
+        SingletonMonoBehaviour<SampleSoundManager>.Instance.PlaySE((int)SEList.Stamp);
 
 		iTween.ScaleTo(hintPopUp.gameObject, iTween.Hash("x", 0d, "islocal", true, "time", 0.3f, "easetype", iTween.EaseType.easeInBack, "ignoretimescale", true));
 		popUpGuard.gameObject.SetActive(false);
