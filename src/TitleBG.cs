@@ -7,7 +7,7 @@ using UnityEngine;
 public class TitleBG : MonoBehaviour
 {
 
-    private Transform transfom;
+    private Transform rectTransform;
     private Vector3 initPos;
     public float speed = 1f;
     private bool scrollRight;
@@ -15,32 +15,32 @@ public class TitleBG : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        transfom = this.gameObject.GetComponent<RectTransform>();
+        rectTransform = this.gameObject.GetComponent<RectTransform>();
 
-        initPos = transfom.position;
+        initPos = rectTransform.position;
         scrollRight = true;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (transfom.position.x < 0f)
+        if (rectTransform.position.x < 0f)
         {
             // Once past the left edge, the direction flips to rightward until the start position
             // is exceeded.
             scrollRight = false;
         }
-        if (transfom.position.x > initPos.x)
+        if (rectTransform.position.x > initPos.x)
         {
             scrollRight = true;
         }
         if (scrollRight)
         {
-            transfom.position += new Vector3(-speed, 0, 0);
+            rectTransform.position += new Vector3(-speed, 0, 0);
         }
         else
         {
-            transfom.position += new Vector3(speed, 0, 0);
+            rectTransform.position += new Vector3(speed, 0, 0);
         }
     }
 }

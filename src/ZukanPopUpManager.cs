@@ -37,7 +37,7 @@ public class ZukanPopUpManager : MonoBehaviour {
 			closeBtn.onClick.AddListener (OnCloseBtnClick);
 		}
 		if (modoruBtn != null) {
-			modoruBtn.onClick.AddListener (OnModoruBtnBtnClick);
+			modoruBtn.onClick.AddListener (OnModoruBtnClick);
 		}
 		if (susumuBtn != null) {
 			susumuBtn.onClick.AddListener (OnSusumuBtnClick);
@@ -87,7 +87,7 @@ public class ZukanPopUpManager : MonoBehaviour {
 		Terminate ();
 	}
 		
-	private void OnModoruBtnBtnClick()
+	private void OnModoruBtnClick()
 	{
 		pageNum--;
 		// Going back from page 1 wraps to the last page.
