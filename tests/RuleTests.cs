@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the features rest on.
 public class ServerAnswerTests
 {
     static dominoServerManager Server()

@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-// One test a job of the game, played through the start's scenes and commands.
-public class JobTests
+// One test a feature of the game, played through the start's scenes and commands.
+public class FeatureTests
 {
     [Fact]
     public void Launch_SignsUpShowsIdAndVersion_ThenALaterStartChecksTheSameId()
