@@ -30,7 +30,7 @@ public static class Scenes
         var zukan = Add<ZukanPopUpManager>(manager);
         var sounds = Add<UISoundManager>(manager);
         sounds.buttons.AddRange(new[] { ui.titleLogoBtn, ui.gameStartBtn, ui.optionBtn, ui.googlePlusBtn, ui.zukanBtn, ui.achievementBtn, gameEnd.yesBtn, gameEnd.noBtn });
-        sounds.seNum.AddRange(new[] { 0, 0, 1, 1, 1, 1, 24, 25 });
+        sounds.seNum.AddRange(Numbers(SEList.SlideOpen, SEList.SlideOpen, SEList.Open, SEList.Open, SEList.Open, SEList.Open, SEList.YButton, SEList.NButton));
         Hide(gameEnd.gameEndPopUp, gameEnd.popUpGuard, option.optionPopUp, option.popUpGuard, zukan.zukanPopUp, zukan.popUpGuard);
         Add<Animator>(new GameObject("GameStartImage"));
         title.transition.onTransitionComplete.AddListener(title.OnTransitionComplete);
@@ -59,7 +59,7 @@ public static class Scenes
         {
             sounds.buttons.Add((Button)Child(manager, typeof(Button), i == 3 ? "HintBtn" : "StageBtn" + i));
         }
-        sounds.seNum.AddRange(new[] { 0, 1, 17, 1, 1, 1, 1, 18, 1, 1, 1 });
+        sounds.seNum.AddRange(Numbers(SEList.SlideOpen, SEList.Open, SEList.EventSave, SEList.Open, SEList.Open, SEList.Open, SEList.Open, SEList.EventTest, SEList.Open, SEList.Open, SEList.Open));
         sounds.buttons[3].onClick.AddListener(hint.PopUp);
     }
 
@@ -98,6 +98,9 @@ public static class Scenes
     {
         foreach (var c in components) { c.gameObject.SetActive(false); }
     }
+
+    // The sounds' numbers, as the inspector holds them.
+    static int[] Numbers(params SEList[] sounds) => Array.ConvertAll(sounds, s => (int)s);
 
     static void Clips(AudioClip[] clips, Func<int, string> name)
     {
